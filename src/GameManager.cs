@@ -95,7 +95,7 @@ public class GameManager : MonoBehaviour {
 		}
 
 
-		if (MissionManager.Instance.CurrentMission.missionType == Mission.MissionType.drive) {
+		if (MissionManager.Instance.CurrentMission.missionType == Mission.MissionType.driving) {
 			UpdateFinalReward(DriveReward);
 		}
 
