@@ -5,13 +5,14 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
-// The host's part: registers the scenes, loads scene 0 and plays one command a line.
+// The host's part: registers the scenes, loads scene 0, shows its first frame and plays one command a line.
 public static class Program
 {
     public static void Main()
     {
         Scenes.Register();
         Host.Load(0);
+        Host.Frame();
         string line;
         while ((line = Console.ReadLine()) != null)
         {

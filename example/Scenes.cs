@@ -151,7 +151,9 @@ public static class Scenes
         SetHookPointer hookPointer = crane.Hook.GetComponent<SetHookPointer>();
         hookPointer.HookPointer = Make("HookPointer", crane.transform);
         hookPointer.TerrainOnly = 1 << terrain.layer;
-        Add<MoveArrowToHook>("HookArrow", crane.transform).MoveHere = crane.Hook;
+        MoveArrowToHook hookArrow = Add<MoveArrowToHook>("HookArrow", crane.transform);
+        hookArrow.transform.position = crane.Hook.position;
+        hookArrow.MoveHere = crane.Hook;
         LookAtHook craneCamera = Make("CraneCamera", crane.transform, typeof(Camera), typeof(LookAtHook)).GetComponent<LookAtHook>();
         craneCamera.transform.position = new Vector3(-20, 30, -20);
         craneCamera.target = crane.Hook.gameObject;
