@@ -10,7 +10,7 @@ public class MenuTests
         Menu();
         Assert.Equal("0", Text("MoneyText"));
         Assert.Equal(new[] { "Chosen", "CantBuy", "CantBuy" }, new[] { Sprite("Bridge0"), Sprite("Bridge1"), Sprite("Bridge2") });
-        Assert.Equal(0f, Find("Bar0").GetComponent<UnityEngine.UI.Image>().fillAmount);
+        Assert.Equal(0f, Fill("Bar0"));
         Assert.Equal("150", Text("CostText0"));
         Assert.False(Active("BridgeMedal0"));
         Assert.False(Active("LoadingWindow"));
@@ -32,9 +32,9 @@ public class MenuTests
                 for (int m = 0; m < 3; m++) PlayerPrefs.SetInt("Medal_Bridgeid=" + b + "Missionid=" + m, medals[b][m]);
         });
         Assert.Equal("550", Text("MoneyText"));
-        Assert.Equal(0.375f, Find("Bar0").GetComponent<UnityEngine.UI.Image>().fillAmount);
+        Assert.Equal(0.375f, Fill("Bar0"));
         Assert.Equal("300", Text("CostText0"));
-        Assert.Equal(1f, Find("Bar1").GetComponent<UnityEngine.UI.Image>().fillAmount);
+        Assert.Equal(1f, Fill("Bar1"));
         Assert.False(Active("BuyUpgrade1") || Active("CostIcon1"));
         Assert.Equal(new[] { "CanBuy", "CantBuy" }, new[] { Sprite("Bridge1"), Sprite("Bridge2") });
         Assert.Equal("Medal2", Sprite("BridgeMedal0"));
@@ -49,7 +49,7 @@ public class MenuTests
         Assert.Equal("850", Text("MoneyText"));
         Assert.Equal(1, PlayerPrefs.GetInt("upgradeid=1"));
         Assert.Equal("200", Text("CostText1"));
-        Assert.Equal(0.125f, Find("Bar1").GetComponent<UnityEngine.UI.Image>().fillAmount);
+        Assert.Equal(0.125f, Fill("Bar1"));
     }
 
     [Fact]

@@ -31,6 +31,7 @@ static class Player
     public static GameObject Find(string name) => Host.Find(name);
     public static bool Active(string name) => Host.Find(name).activeInHierarchy;
     public static string Text(string name) => Host.Find(name).GetComponent<Text>().text;
+    public static float Fill(string name) => Host.Find(name).GetComponent<Image>().fillAmount;
     public static string Sprite(string name) => Host.Find(name).GetComponent<Image>().sprite?.name;
     public static Vector3 At(string name) => Host.Find(name).transform.position;
 }

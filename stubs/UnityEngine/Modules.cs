@@ -17,7 +17,9 @@ namespace UnityEngine
     {
         public static float timeScale = 1f;
         public static float deltaTime { get; internal set; }
-        public static float time { get; internal set; }
+        // Kept in double so that fixed frames add up to whole seconds.
+        internal static double now;
+        public static float time => (float)now;
     }
 
     public static class Debug
@@ -178,7 +180,7 @@ namespace UnityEngine
         public static float FrameTime = 0.05f;
         internal static bool building;
         internal static int? pendingScene;
-        internal static List<(MonoBehaviour, string, float)> invokes = new List<(MonoBehaviour, string, float)>();
+        internal static List<(MonoBehaviour, string, double)> invokes = new List<(MonoBehaviour, string, double)>();
 
         // Disables and destroys the scene's objects, builds the one registered under index, then
         // wakes the built objects once all are set up.
@@ -200,7 +202,7 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.deltaTime = FrameTime * Time.timeScale;
-            Time.time += Time.deltaTime;
+            Time.now += (double)FrameTime * Time.timeScale;
             List<MonoBehaviour> behaviours = GameObject.all.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
             foreach (MonoBehaviour b in behaviours.Where(b => b.live && !b.started).ToList())
             {
@@ -209,7 +211,7 @@ namespace UnityEngine
             }
             Physics.Step();
             foreach (MonoBehaviour b in behaviours.Where(b => b.started)) if (b.live) b.Send("Update");
-            foreach (var due in invokes.Where(i => i.Item3 <= Time.time).ToList())
+            foreach (var due in invokes.Where(i => i.Item3 <= Time.now + 1e-9).ToList())
             {
                 invokes.Remove(due);
                 if (due.Item1) due.Item1.Send(due.Item2);
