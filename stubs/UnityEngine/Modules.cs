@@ -187,8 +187,7 @@ namespace UnityEngine
         public static void Load(int index)
         {
             pendingScene = null;
-            foreach (GameObject go in GameObject.all.Where(g => g.transform.parent == null && g.activeInHierarchy).ToList()) go.Propagate(false);
-            foreach (GameObject go in GameObject.all.ToList()) go.MarkDestroyed();
+            foreach (GameObject go in GameObject.all.Where(g => g.transform.parent == null).ToList()) Object.Destroy(go);
             invokes.Clear();
             building = true;
             try { Scenes[index](); } finally { building = false; }
