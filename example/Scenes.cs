@@ -13,7 +13,6 @@ public static class Scenes
     {
         Host.Scenes[0] = Menu;
         Host.Scenes[1] = Game;
-        AdService.Settings["reward1"] = 300;
     }
 
     static GameObject Make(string name, Transform parent, params Type[] components)

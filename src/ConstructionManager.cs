@@ -52,6 +52,7 @@ public class ConstructionManager : MonoBehaviour {
 		redPart.transform.localScale = placedPart.transform.lossyScale;
 	
 		grabbedPart = Instantiate (placedPart, MissionManager.Instance.CurrentMission.constructionMission.PartsSpawnPoint.position, placedPart.transform.rotation) as GameObject;
+		grabbedPart.transform.localScale = placedPart.transform.lossyScale;
 		grabbedRend = grabbedPart.GetComponent<Renderer> ();
 
 		// Lifts the part so the bottom of its bounds sits at the spawn point height. With pivot y
@@ -61,7 +62,6 @@ public class ConstructionManager : MonoBehaviour {
 
 		grabbedPart.GetComponent<ConstructionPiece> ().SetStartingParameters (redPart, placedPart);
 
-		grabbedPart.transform.localScale = placedPart.transform.lossyScale;
 		placedPart.SetActive (false);
 		grabbedPart.SetActive (true);
 

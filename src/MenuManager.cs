@@ -251,7 +251,7 @@ public class MenuManager : MonoBehaviour
 
     public void AddMoneyReward(int n)
     {
-        UpdateMoney((int)AdService.GetDelayBetweenLastAd("reward1", false));
+        UpdateMoney(n);
         AnalyticsWizard.Instance.CompleteReward(1);
     }
 

@@ -53,11 +53,15 @@ public class GameTests
     public void G3_PartsAreGrabbedCarriedAndPlacedThenTheLastWinsAfterTheFinalFlight()
     {
         Mission(2);
+        GameObject scaled = new GameObject("Scaled");
+        scaled.transform.localScale = new Vector3(2, 2, 2);
+        Find("Part01").transform.SetParent(scaled.transform);
         Near(At("CraneSpawn0"), At("Crane"));
         Assert.Equal("Red", Find("Part00(Clone)").GetComponent<Renderer>().sharedMaterials[0].name);
         Assert.True(MissionManager.Instance.LastMission);
         for (int part = 0; part < 2; part++)
         {
+            Near(new Vector3(15, 0.5f, 100), At("PiecePointer"));
             Does("move Hook 15 1.4 100", "frames 20");
             Does("move Hook " + (6 * part - 3) + " 7.5 120", "frames 3");
             Assert.True(Active("Part0" + part));

@@ -97,7 +97,7 @@ public class MenuTests
         Menu();
         Does("tap Menu GiveStandartReward");
         Assert.Equal("200", Text("MoneyText"));
-        Does("tap Menu AddMoneyReward 0");
+        Does("tap Menu AddMoneyReward 300");
         Assert.Equal(500, PlayerPrefs.GetInt("money"));
     }
 
