@@ -51,7 +51,7 @@ public class ConstructionPiece : MonoBehaviour {
 		if ((status == Status.LayOnTheGround) && (other.transform == hook))
 		{
 			// Restores the hook rotation saved when the grab point was set.
-			hook.rotation = hookRotat;
+			hook.rotation = hookRotation;
 			ConstructionManager.Instance.PiecePointer.gameObject.SetActive(false);
 			status = Status.MovingToGrabHook;
 		}
@@ -73,15 +73,15 @@ public class ConstructionPiece : MonoBehaviour {
             CollisionsCounter--;
         }
     }
-    Quaternion hookRotat;
+    Quaternion hookRotation;
 	
 	void SetHookGrabPoint()
 	{
 		Renderer rend = GetComponent<Renderer>();
-		Vector3 centerWithoutY = rend.bounds.center + rend.bounds.extents.y * Vector3.up; 
+		Vector3 topCenter = rend.bounds.center + rend.bounds.extents.y * Vector3.up; 
 		// Offsets the grab point from the hook so the piece's top hangs one unit below the hook.
-		hookGrabPoint.position = hook.position + (transform.position - centerWithoutY) - Vector3.up * 1;
-		hookRotat = hook.rotation;
+		hookGrabPoint.position = hook.position + (transform.position - topCenter) - Vector3.up * 1;
+		hookRotation = hook.rotation;
 	}
 	float dt;
     int CollisionsCounter;
@@ -92,8 +92,7 @@ public class ConstructionPiece : MonoBehaviour {
 			// Caps the step so a long frame can't overshoot the lerp.
 			dt = Mathf.Min(0.1f, Time.deltaTime);
 			transform.position = Vector3.Lerp(transform.position, hookGrabPoint.position, dt * 5);
-			Vector3 temp = (transform.position - hookGrabPoint.position);
-			if (temp.sqrMagnitude < posLimit)
+			if ((transform.position - hookGrabPoint.position).sqrMagnitude < posLimit)
 			{
 				transform.position = hookGrabPoint.position;
 				transform.SetParent(hook.transform);
@@ -117,8 +116,7 @@ public class ConstructionPiece : MonoBehaviour {
             QuaternionFixTimer -= Time.deltaTime;
 			if (Quaternion.Dot(transform.rotation, MyPlace.rotation) > rotLimit || QuaternionFixTimer<0)
 			{
-				Vector3 temp1 = (transform.position - MyPlace.position);
-				if (temp1.sqrMagnitude < posLimit)
+				if ((transform.position - MyPlace.position).sqrMagnitude < posLimit)
 				{
 					
 					Destroy(MyRedTwin);
