@@ -5,7 +5,7 @@ public class DrivingMissionTargetPointer : MonoBehaviour {
 
 	private Transform Truck;
 	private Transform tr;
-	private Transform TargetCube;
+	private Transform FinishPoint;
 	private float DistLimit = 5;
 	private float DelayedWin = 5;
 	public bool NeedWinCycle;
@@ -15,7 +15,7 @@ public class DrivingMissionTargetPointer : MonoBehaviour {
 	void Start () {
 		tr = transform;
 		Truck = MissionManager.Instance.Truck.transform;
-		TargetCube = MissionManager.Instance.CurrentMission.drivingMission.FinishPoint;
+		FinishPoint = MissionManager.Instance.CurrentMission.drivingMission.FinishPoint;
 
 	}
 	
@@ -24,8 +24,8 @@ public class DrivingMissionTargetPointer : MonoBehaviour {
 		if (WinCycleIsStarted) {
 			// For 5 seconds the truck eases toward the finish point, then Win runs once.
 			// Destroying only this component stops further Updates.
-			Truck.position = Vector3.Lerp (Truck.position, TargetCube.position, Time.deltaTime);
-			Truck.rotation = Quaternion.Slerp (Truck.rotation, TargetCube.rotation, Time.deltaTime);
+			Truck.position = Vector3.Lerp (Truck.position, FinishPoint.position, Time.deltaTime);
+			Truck.rotation = Quaternion.Slerp (Truck.rotation, FinishPoint.rotation, Time.deltaTime);
 			DelayedWin -= Time.deltaTime;
 			if (DelayedWin <= 0) {
 				GameManager.Instance.Win ();
