@@ -46,12 +46,12 @@ public class ConstructionManager : MonoBehaviour {
 
 		// The red copy marks where the part must go; the original stays hidden while the copies
 		// stand in for it.
-		redPart = Instantiate (placedPart, placedPart.transform.position,placedPart.transform.rotation) as GameObject;
+		redPart = Instantiate (placedPart, placedPart.transform.position,placedPart.transform.rotation);
 		// The copies are instantiated without a parent, so the original's world scale is copied to
 		// keep their size matching.
 		redPart.transform.localScale = placedPart.transform.lossyScale;
 	
-		grabbedPart = Instantiate (placedPart, MissionManager.Instance.CurrentMission.constructionMission.PartsSpawnPoint.position, placedPart.transform.rotation) as GameObject;
+		grabbedPart = Instantiate (placedPart, MissionManager.Instance.CurrentMission.constructionMission.PartsSpawnPoint.position, placedPart.transform.rotation);
 		grabbedPart.transform.localScale = placedPart.transform.lossyScale;
 		grabbedRend = grabbedPart.GetComponent<Renderer> ();
 

@@ -18,6 +18,6 @@ public class FlyingText : MonoBehaviour
         if (Timer > MaxTime)
             this.gameObject.SetActive(false);
         else
-            myRect.anchoredPosition = Vector2.Lerp(PosFrom, PosTo, Timer / (MaxTime));
+            myRect.anchoredPosition = Vector2.Lerp(PosFrom, PosTo, Timer / MaxTime);
     }
 }

@@ -141,7 +141,7 @@ public class MenuManager : MonoBehaviour
         {
             int bought = PlayerPrefs.GetInt("upgradeid=" + i, 0);
             // Fill is the bought share. For example, 3 of 8 gives 0.375.
-            Bars[i].fillAmount = (float)bought / (float)BarsTotal;
+            Bars[i].fillAmount = (float)bought / BarsTotal;
             if (bought < BarsTotal)
             {
                 UpgradeCostText[i].text = UpgradeCosts[bought].ToString();
@@ -235,7 +235,7 @@ public class MenuManager : MonoBehaviour
         if (money >= UpgradeCosts[bought])
         {
             // Progress reported is (bought+1)/8. The first purchase sends 0.125.
-            AnalyticsWizard.Instance.BuyUpgrade(1, id + 1, (float)(bought + 1) / (float)(UpgradeCosts.Length - 1));
+            AnalyticsWizard.Instance.BuyUpgrade(1, id + 1, (float)(bought + 1) / (UpgradeCosts.Length - 1));
             PlayerPrefs.SetInt("upgradeid=" + id, bought + 1);
             UpdateMoney(-UpgradeCosts[bought]);
         }
